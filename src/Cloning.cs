@@ -1,0 +1,310 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+/// <summary>
+/// Pools the road segments, traffic cars, coins and power-ups, and recycles them ahead of MoverRef
+/// instead of instantiating during play.
+/// </summary>
+public class Cloning : MonoBehaviour {
+	public GameObject T1;
+	public GameObject T2;
+	public GameObject T3;
+	public GameObject T4;
+	public GameObject T5;
+
+	private Transform SpwanPoint;
+	private Transform CoinSpwanPint;
+
+	public GameObject[] PowerUps=new GameObject[2];
+
+	public GameObject Coin;
+
+	/// <summary>
+	/// Start reads exactly 10 entries here and 2 in PowerUps, so shorter arrays throw when it
+	/// instantiates them.
+	/// </summary>
+	public GameObject[] vehicles = new GameObject[10];
+
+	public List<GameObject> platforms = new List<GameObject>();
+
+	public List<GameObject> Traffic = new List<GameObject>();
+
+	public List<GameObject> Coins = new List<GameObject>();
+
+	public List<GameObject> PowerUp = new List<GameObject>();
+
+	private GameObject temp;
+
+	private GameObject tempCar;
+
+	private GameObject tempCoin;
+
+	private GameObject tempPowerUp;
+
+	/// <summary>
+	/// 10 and 12 lie outside the pick ranges, so the first lane pick and the first car pick are
+	/// always accepted.
+	/// </summary>
+	private int PrerandPoint = 10;
+
+	private int PrerandCar = 12;
+
+	public float DistanceToRecycle = 80f;
+
+	public GameObject MoverRef;
+
+	private float CarZ;
+
+	private float timer;
+
+	private float timerMax;
+
+	private float Powtimer;
+
+	private float PowtimerMax;
+
+	private int RandPower;
+
+	void Start () {
+		this.timerMax = 5f;
+		this.PowtimerMax = 13f;
+		// Random.Range with ints excludes the upper bound, so this is 0 or 1, one index per
+		// power-up.
+		this.RandPower = Random.Range(0, 2);
+		this.CarZ = this.MoverRef.transform.position.z;
+		for (int i = 1; i <= 5; i++)
+		{
+			this.tempCoin = UnityEngine.Object.Instantiate<GameObject>(this.Coin);
+			this.tempCoin.SetActive(false);
+			this.Coins.Add(this.tempCoin);
+		}
+		for (int j = 0; j < 2; j++)
+		{
+			this.tempPowerUp = UnityEngine.Object.Instantiate<GameObject>(this.PowerUps[j]);
+			this.tempPowerUp.SetActive(false);
+			this.PowerUp.Add(this.tempPowerUp);
+		}
+		for (int k = 0; k < 10; k++)
+		{
+			this.tempCar = UnityEngine.Object.Instantiate<GameObject>(this.vehicles[k]);
+			this.tempCar.SetActive(false);
+			this.Traffic.Add(this.tempCar);
+		}
+		// Lays T1 to T5 end to end from the origin. Update spawns on platforms[3], so at least
+		// four segments are needed.
+		for (int p = 0; p <= 4; p++)
+		{
+			if (p == 0)
+			{
+				this.temp = UnityEngine.Object.Instantiate<GameObject>(this.T1);
+				this.temp.SetActive(true);
+			}
+			else if (p == 1)
+			{
+				this.temp = UnityEngine.Object.Instantiate<GameObject>(this.T2);
+				this.temp.SetActive(true);
+			}
+			else if (p == 2)
+			{
+				this.temp = UnityEngine.Object.Instantiate<GameObject>(this.T3);
+				this.temp.SetActive(true);
+			}
+			else if (p == 3)
+			{
+				this.temp = UnityEngine.Object.Instantiate<GameObject>(this.T4);
+				this.temp.SetActive(true);
+			}
+			else if (p == 4)
+			{
+				this.temp = UnityEngine.Object.Instantiate<GameObject>(this.T5);
+				this.temp.SetActive(true);
+			}
+			Vector3 vector = default(Vector3);
+			if (this.platforms.Count > 0)
+			{
+				vector = this.platforms[this.platforms.Count - 1].transform.position;
+				// Centres are spaced by 35 per unit of z scale on both segments, so two segments
+				// of scale 1 end up 70 apart.
+				vector.z += this.platforms[this.platforms.Count - 1].transform.localScale.z * 35f;
+				vector.z += this.temp.transform.localScale.z * 35f;
+			}
+			this.temp.transform.position = vector;
+			this.platforms.Add(this.temp);
+		}
+	}
+
+	void Update () {
+		this.CarZ = this.MoverRef.transform.position.z;
+		this.timer += Time.deltaTime;
+		this.Powtimer += Time.deltaTime;
+		if (this.timer >= this.timerMax) {
+			// Every 5 seconds, coins behind the car are freed and every free coin goes into a
+			// column on platforms[3], 3 apart: z, z+3 up to z+12. Coins still ahead keep their
+			// place.
+			this.CoinSpwanPint = this.platforms[3].transform.FindChild("CoinSpwanPoint");
+			float x = this.CoinSpwanPint.transform.position.x;
+			float z = this.CoinSpwanPint.transform.position.z;
+			for (int num = 0; num < 5; num++)
+			{
+				if (this.CarZ > this.Coins[num].transform.position.z)
+				{
+					this.Coins[num].SetActive(false);
+				}
+				if (!this.Coins[num].activeInHierarchy)
+				{
+					this.Coins[num].transform.position = new Vector3(x, 1f, z + num * 3);
+					this.Coins[num].SetActive(true);
+				}
+			}
+			this.timer = 0f;
+		}
+
+		// Every 13 seconds, the power-up picked last time is placed at the coin spawn point, then
+		// the next one is picked.
+		if (this.Powtimer >= this.PowtimerMax) {
+			this.CoinSpwanPint = this.platforms[3].transform.FindChild("CoinSpwanPoint");
+			float x2 = this.CoinSpwanPint.transform.position.x;
+			float z2 = this.CoinSpwanPint.transform.position.z;
+			if (this.RandPower == 0)
+			{
+				this.PowerUp[0].transform.position = new Vector3(x2, 1f, z2);
+				this.PowerUp[0].SetActive(true);
+			}
+			else if (this.RandPower == 1)
+			{
+				this.PowerUp[1].transform.position = new Vector3(x2, 1f, z2);
+				this.PowerUp[1].SetActive(true);
+			}
+			this.Powtimer = 0f;
+			this.RandPower = Random.Range(0, 2);
+		}
+		// Once the rearmost segment is more than DistanceToRecycle behind the car, it moves to the
+		// front with the same spacing as in Start, and traffic spawns on the segment now at index
+		// 3.
+		if (this.platforms[0].transform.position.z + this.DistanceToRecycle < this.CarZ)
+		{
+			GameObject gameObject = this.platforms[0];
+			this.platforms.Remove(gameObject);
+			Vector3 vector = default(Vector3);
+			if (this.platforms.Count > 0)
+			{
+				vector = this.platforms[this.platforms.Count - 1].transform.position;
+				vector.z += this.platforms[this.platforms.Count - 1].transform.localScale.z * 35f;
+				vector.z += gameObject.transform.localScale.z * 35f;
+			}
+			gameObject.transform.position = vector;
+			this.platforms.Add(gameObject);
+			this.SelectSpwanPoint();
+		}
+	}
+
+	/// <summary>
+	/// Spawns 2 to 5 cars, because num is 1 to 4 and the loop runs num + 1 times.
+	/// </summary>
+	private void SelectSpwanPoint()
+	{
+		int num = Random.Range(1, 5);
+		for (int i = 0; i <= num; i++)
+		{
+			int num2 = Random.Range(1, 5);
+			// Rerolls until the lane differs from the previous pick, so consecutive cars never
+			// share a lane. Lanes can still repeat non-consecutively.
+			while (true)
+			{
+				if (this.PrerandPoint != num2)
+				{
+					this.PrerandPoint = num2;
+					if (num2 == 1)
+					{
+						this.SpwanPoint = this.platforms[3].transform.FindChild("SpwanPoint1");
+					}
+					if (num2 == 2)
+					{
+						this.SpwanPoint = this.platforms[3].transform.FindChild("SpwanPoint2");
+					}
+					if (num2 == 3)
+					{
+						this.SpwanPoint = this.platforms[3].transform.FindChild("SpwanPoint3");
+					}
+					if (num2 == 4)
+					{
+						this.SpwanPoint = this.platforms[3].transform.FindChild("SpwanPoint4");
+					}
+					break;
+				}
+				num2 = Random.Range(1, 5);
+			}
+			this.SelectCartoSpwan();
+		}
+		// A value outside 1 to 4 lets the next batch start in any lane.
+		this.PrerandPoint = 10;
+	}
+
+	private void SelectCartoSpwan()
+	{
+		float x = this.SpwanPoint.transform.position.x;
+		float z = this.SpwanPoint.transform.position.z;
+		// PrerandCar is kept between calls, so the same pooled car is never picked twice in a row.
+		// If the picked car is already active, this pick spawns nothing.
+		int num = Random.Range(0, 10);
+		while (true)
+		{
+			if (this.PrerandCar != num)
+			{
+				this.PrerandCar = num;
+				if (num == 0 && !this.Traffic[num].activeInHierarchy)
+				{
+					this.Traffic[num].transform.position = new Vector3(x, -0.16f, z);
+					this.Traffic[num].SetActive(true);
+				}
+				if (num == 1 && !this.Traffic[num].activeInHierarchy)
+				{
+					this.Traffic[num].transform.position = new Vector3(x, -0.16f, z);
+					this.Traffic[num].SetActive(true);
+				}
+				if (num == 2 && !this.Traffic[num].activeInHierarchy)
+				{
+					this.Traffic[num].transform.position = new Vector3(x, -0.16f, z);
+					this.Traffic[num].SetActive(true);
+				}
+				if (num == 3 && !this.Traffic[num].activeInHierarchy)
+				{
+					this.Traffic[num].transform.position = new Vector3(x, -0.16f, z);
+					this.Traffic[num].SetActive(true);
+				}
+				if (num == 4 && !this.Traffic[num].activeInHierarchy)
+				{
+					this.Traffic[num].transform.position = new Vector3(x, -0.16f, z);
+					this.Traffic[num].SetActive(true);
+				}
+				if (num == 5 && !this.Traffic[num].activeInHierarchy)
+				{
+					this.Traffic[num].transform.position = new Vector3(x, -0.16f, z);
+					this.Traffic[num].SetActive(true);
+				}
+				if (num == 6 && !this.Traffic[num].activeInHierarchy)
+				{
+					this.Traffic[num].transform.position = new Vector3(x, -0.16f, z);
+					this.Traffic[num].SetActive(true);
+				}
+				if (num == 7 && !this.Traffic[num].activeInHierarchy)
+				{
+					this.Traffic[num].transform.position = new Vector3(x, -0.16f, z);
+					this.Traffic[num].SetActive(true);
+				}
+				if (num == 8 && !this.Traffic[num].activeInHierarchy)
+				{
+					this.Traffic[num].transform.position = new Vector3(x, -0.16f, z);
+					this.Traffic[num].SetActive(true);
+				}
+				if (num == 9 && !this.Traffic[num].activeInHierarchy)
+				{
+					this.Traffic[num].transform.position = new Vector3(x, -0.16f, z);
+					this.Traffic[num].SetActive(true);
+				}
+				break;
+			}
+			num = Random.Range(0, 10);
+		}
+	}
+}
