@@ -30,6 +30,9 @@ public static class Scenes
 
 		var canvas = Obj("Canvas");
 		var inGame = Obj("InGamePanel", canvas);
+		collision.ScoreText = Label("ScoreText", inGame);
+		collision.CoinsText = Label("CoinsText", inGame);
+		collision.SpeedText = Label("SpeedText", inGame);
 		var magnet = Obj("Magnet_Image", inGame);
 		magnet.AddComponent<Image>();
 		magnet.SetActive(false);
@@ -53,9 +56,6 @@ public static class Scenes
 
 		collision.InGamePanel = gameOver.InGamePanel = inGame;
 		collision.GameOverPanel = gameOver.GameOverPanel = over;
-		collision.CoinsText = Label("CoinsText", inGame);
-		collision.ScoreText = Label("ScoreText", inGame);
-		collision.SpeedText = Label("SpeedText", inGame);
 		collision.CoinsAudio = new AudioClip { name = "CoinsAudio" };
 		collision.CarHitAudio = new AudioClip { name = "CarHitAudio" };
 		collision.MainCamera = camera;
@@ -126,6 +126,7 @@ public static class Scenes
 		shop.NextBtn = Btn("NextBtn", canvas).gameObject;
 		Btn("BackBtn", canvas);
 		shop.Info_Panel = Obj("Info_Panel", canvas);
+		shop.Info_Panel.AddComponent<Image>();
 		Btn("CrossBtn", shop.Info_Panel);
 		shop.Info_Panel.SetActive(false);
 		shop.Loading = Obj("Loading", canvas);

@@ -194,6 +194,14 @@ public class Cloning : MonoBehaviour {
 			}
 			gameObject.transform.position = vector;
 			this.platforms.Add(gameObject);
+			// Traffic cars behind the car are freed, as the coins are, so the pool can place them again.
+			for (int num = 0; num < 10; num++)
+			{
+				if (this.CarZ > this.Traffic[num].transform.position.z)
+				{
+					this.Traffic[num].SetActive(false);
+				}
+			}
 			this.SelectSpwanPoint();
 		}
 	}
