@@ -28,7 +28,7 @@ public static class Host
 			{
 				Console.WriteLine(Run(line));
 			}
-			catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException)
+			catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException || e is InvalidOperationException)
 			{
 				Console.WriteLine("? " + line);
 			}
