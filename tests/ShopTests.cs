@@ -72,9 +72,8 @@ public class ShopTests
 	[Fact]
 	public void NextRidesTheBikeOnShowAndBackAsksForTheMainMenu()
 	{
-		Open(7);
+		Open(0);
 		Host.Run("click RightBtnFnc");
-		Host.Run("click BuyFnc");
 		Host.Run("click NextFnc");
 		Assert.Equal(2, PlayerPrefs.GetInt("CARNO"));
 		Assert.Equal(0, Application.loadedLevel);
