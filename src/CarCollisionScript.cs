@@ -27,6 +27,7 @@ public class CarCollisionScript : MonoBehaviour
 	GameObject Boost1;
 	GameObject Boost2;
 	int BoostCount;
+	int MagnetCount;
 	public GameObject Magnet_Image;
 	void Start () 
 	{
@@ -110,7 +111,9 @@ public class CarCollisionScript : MonoBehaviour
 		if(other.gameObject.tag=="Magnet")
 		{
 			Magnet_Image.SetActive(true);
+			Magnet_Image.GetComponent<Image>().fillAmount = 1f;
 			MagnetCheck = true;
+			MagnetCount++;
 			StartCoroutine(WaitForMagnetOver());
 			if(PlayerPrefs.GetInt("Sound")==1)
 			{
@@ -147,6 +150,9 @@ public class CarCollisionScript : MonoBehaviour
 	IEnumerator WaitForMagnetOver()
 	{
 		yield return new WaitForSeconds (15.0f);
+		// A later magnet, taken while this one ran, is ended by its own timer.
+		if (--MagnetCount > 0)
+			yield break;
 		MagnetCheck = false;
 		Magnet_Image.GetComponent<Image> ().fillAmount = 1f;
 		Magnet_Image.SetActive(false);

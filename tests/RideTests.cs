@@ -109,7 +109,8 @@ public class RideTests
 		Host.Run("wait 6");
 		Assert.True(magnet.activeSelf);
 		Assert.True(magnet.GetComponent<Image>().fillAmount < 1);
-		Host.Run("wait 15");
+		// A second magnet, taken at 28 s, runs its own 15 s.
+		Host.Run("wait 28");
 		Assert.False(magnet.activeSelf);
 		Assert.Equal(1, magnet.GetComponent<Image>().fillAmount);
 	}
