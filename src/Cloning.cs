@@ -12,8 +12,8 @@ public class Cloning : MonoBehaviour {
 	public GameObject T4;
 	public GameObject T5;
 
-	private Transform SpwanPoint;
-	private Transform CoinSpwanPint;
+	private Transform SpawnPoint;
+	private Transform CoinSpawnPoint;
 
 	public GameObject[] PowerUps=new GameObject[2];
 
@@ -141,9 +141,9 @@ public class Cloning : MonoBehaviour {
 			// Every 5 seconds, coins behind the car are freed and every free coin goes into a
 			// column on platforms[3], 3 apart: z, z+3 up to z+12. Coins still ahead keep their
 			// place.
-			this.CoinSpwanPint = this.platforms[3].transform.FindChild("CoinSpwanPoint");
-			float x = this.CoinSpwanPint.transform.position.x;
-			float z = this.CoinSpwanPint.transform.position.z;
+			this.CoinSpawnPoint = this.platforms[3].transform.FindChild("CoinSpwanPoint");
+			float x = this.CoinSpawnPoint.transform.position.x;
+			float z = this.CoinSpawnPoint.transform.position.z;
 			for (int num = 0; num < 5; num++)
 			{
 				if (this.CarZ > this.Coins[num].transform.position.z)
@@ -162,9 +162,9 @@ public class Cloning : MonoBehaviour {
 		// Every 13 seconds, the power-up picked last time is placed at the coin spawn point, then
 		// the next one is picked.
 		if (this.Powtimer >= this.PowtimerMax) {
-			this.CoinSpwanPint = this.platforms[3].transform.FindChild("CoinSpwanPoint");
-			float x2 = this.CoinSpwanPint.transform.position.x;
-			float z2 = this.CoinSpwanPint.transform.position.z;
+			this.CoinSpawnPoint = this.platforms[3].transform.FindChild("CoinSpwanPoint");
+			float x2 = this.CoinSpawnPoint.transform.position.x;
+			float z2 = this.CoinSpawnPoint.transform.position.z;
 			if (this.RandPower == 0)
 			{
 				this.PowerUp[0].transform.position = new Vector3(x2, 1f, z2);
@@ -202,14 +202,14 @@ public class Cloning : MonoBehaviour {
 					this.Traffic[num].SetActive(false);
 				}
 			}
-			this.SelectSpwanPoint();
+			this.SelectSpawnPoint();
 		}
 	}
 
 	/// <summary>
 	/// Spawns 2 to 5 cars, because num is 1 to 4 and the loop runs num + 1 times.
 	/// </summary>
-	private void SelectSpwanPoint()
+	private void SelectSpawnPoint()
 	{
 		int num = Random.Range(1, 5);
 		for (int i = 0; i <= num; i++)
@@ -224,34 +224,34 @@ public class Cloning : MonoBehaviour {
 					this.PrerandPoint = num2;
 					if (num2 == 1)
 					{
-						this.SpwanPoint = this.platforms[3].transform.FindChild("SpwanPoint1");
+						this.SpawnPoint = this.platforms[3].transform.FindChild("SpwanPoint1");
 					}
 					if (num2 == 2)
 					{
-						this.SpwanPoint = this.platforms[3].transform.FindChild("SpwanPoint2");
+						this.SpawnPoint = this.platforms[3].transform.FindChild("SpwanPoint2");
 					}
 					if (num2 == 3)
 					{
-						this.SpwanPoint = this.platforms[3].transform.FindChild("SpwanPoint3");
+						this.SpawnPoint = this.platforms[3].transform.FindChild("SpwanPoint3");
 					}
 					if (num2 == 4)
 					{
-						this.SpwanPoint = this.platforms[3].transform.FindChild("SpwanPoint4");
+						this.SpawnPoint = this.platforms[3].transform.FindChild("SpwanPoint4");
 					}
 					break;
 				}
 				num2 = Random.Range(1, 5);
 			}
-			this.SelectCartoSpwan();
+			this.SelectCarToSpawn();
 		}
 		// A value outside 1 to 4 lets the next batch start in any lane.
 		this.PrerandPoint = 10;
 	}
 
-	private void SelectCartoSpwan()
+	private void SelectCarToSpawn()
 	{
-		float x = this.SpwanPoint.transform.position.x;
-		float z = this.SpwanPoint.transform.position.z;
+		float x = this.SpawnPoint.transform.position.x;
+		float z = this.SpawnPoint.transform.position.z;
 		// PrerandCar is kept between calls, so the same pooled car is never picked twice in a row.
 		// If the picked car is already active, this pick spawns nothing.
 		int num = Random.Range(0, 10);
