@@ -183,17 +183,17 @@ public class Cloning : MonoBehaviour {
 		// 3.
 		if (this.platforms[0].transform.position.z + this.DistanceToRecycle < this.CarZ)
 		{
-			GameObject gameObject = this.platforms[0];
-			this.platforms.Remove(gameObject);
+			GameObject segment = this.platforms[0];
+			this.platforms.Remove(segment);
 			Vector3 vector = default(Vector3);
 			if (this.platforms.Count > 0)
 			{
 				vector = this.platforms[this.platforms.Count - 1].transform.position;
 				vector.z += this.platforms[this.platforms.Count - 1].transform.localScale.z * 35f;
-				vector.z += gameObject.transform.localScale.z * 35f;
+				vector.z += segment.transform.localScale.z * 35f;
 			}
-			gameObject.transform.position = vector;
-			this.platforms.Add(gameObject);
+			segment.transform.position = vector;
+			this.platforms.Add(segment);
 			// Traffic cars behind the car are freed, as the coins are, so the pool can place them again.
 			for (int num = 0; num < 10; num++)
 			{
@@ -207,40 +207,40 @@ public class Cloning : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Spawns 2 to 5 cars, because num is 1 to 4 and the loop runs num + 1 times.
+	/// Spawns 2 to 5 cars, because count is 1 to 4 and the loop runs count + 1 times.
 	/// </summary>
 	private void SelectSpawnPoint()
 	{
-		int num = Random.Range(1, 5);
-		for (int i = 0; i <= num; i++)
+		int count = Random.Range(1, 5);
+		for (int i = 0; i <= count; i++)
 		{
-			int num2 = Random.Range(1, 5);
+			int lane = Random.Range(1, 5);
 			// Rerolls until the lane differs from the previous pick, so consecutive cars never
 			// share a lane. Lanes can still repeat non-consecutively.
 			while (true)
 			{
-				if (this.PrerandPoint != num2)
+				if (this.PrerandPoint != lane)
 				{
-					this.PrerandPoint = num2;
-					if (num2 == 1)
+					this.PrerandPoint = lane;
+					if (lane == 1)
 					{
 						this.SpawnPoint = this.platforms[3].transform.FindChild("SpwanPoint1");
 					}
-					if (num2 == 2)
+					if (lane == 2)
 					{
 						this.SpawnPoint = this.platforms[3].transform.FindChild("SpwanPoint2");
 					}
-					if (num2 == 3)
+					if (lane == 3)
 					{
 						this.SpawnPoint = this.platforms[3].transform.FindChild("SpwanPoint3");
 					}
-					if (num2 == 4)
+					if (lane == 4)
 					{
 						this.SpawnPoint = this.platforms[3].transform.FindChild("SpwanPoint4");
 					}
 					break;
 				}
-				num2 = Random.Range(1, 5);
+				lane = Random.Range(1, 5);
 			}
 			this.SelectCarToSpawn();
 		}
@@ -254,65 +254,65 @@ public class Cloning : MonoBehaviour {
 		float z = this.SpawnPoint.transform.position.z;
 		// PrerandCar is kept between calls, so the same pooled car is never picked twice in a row.
 		// If the picked car is already active, this pick spawns nothing.
-		int num = Random.Range(0, 10);
+		int car = Random.Range(0, 10);
 		while (true)
 		{
-			if (this.PrerandCar != num)
+			if (this.PrerandCar != car)
 			{
-				this.PrerandCar = num;
-				if (num == 0 && !this.Traffic[num].activeInHierarchy)
+				this.PrerandCar = car;
+				if (car == 0 && !this.Traffic[car].activeInHierarchy)
 				{
-					this.Traffic[num].transform.position = new Vector3(x, -0.16f, z);
-					this.Traffic[num].SetActive(true);
+					this.Traffic[car].transform.position = new Vector3(x, -0.16f, z);
+					this.Traffic[car].SetActive(true);
 				}
-				if (num == 1 && !this.Traffic[num].activeInHierarchy)
+				if (car == 1 && !this.Traffic[car].activeInHierarchy)
 				{
-					this.Traffic[num].transform.position = new Vector3(x, -0.16f, z);
-					this.Traffic[num].SetActive(true);
+					this.Traffic[car].transform.position = new Vector3(x, -0.16f, z);
+					this.Traffic[car].SetActive(true);
 				}
-				if (num == 2 && !this.Traffic[num].activeInHierarchy)
+				if (car == 2 && !this.Traffic[car].activeInHierarchy)
 				{
-					this.Traffic[num].transform.position = new Vector3(x, -0.16f, z);
-					this.Traffic[num].SetActive(true);
+					this.Traffic[car].transform.position = new Vector3(x, -0.16f, z);
+					this.Traffic[car].SetActive(true);
 				}
-				if (num == 3 && !this.Traffic[num].activeInHierarchy)
+				if (car == 3 && !this.Traffic[car].activeInHierarchy)
 				{
-					this.Traffic[num].transform.position = new Vector3(x, -0.16f, z);
-					this.Traffic[num].SetActive(true);
+					this.Traffic[car].transform.position = new Vector3(x, -0.16f, z);
+					this.Traffic[car].SetActive(true);
 				}
-				if (num == 4 && !this.Traffic[num].activeInHierarchy)
+				if (car == 4 && !this.Traffic[car].activeInHierarchy)
 				{
-					this.Traffic[num].transform.position = new Vector3(x, -0.16f, z);
-					this.Traffic[num].SetActive(true);
+					this.Traffic[car].transform.position = new Vector3(x, -0.16f, z);
+					this.Traffic[car].SetActive(true);
 				}
-				if (num == 5 && !this.Traffic[num].activeInHierarchy)
+				if (car == 5 && !this.Traffic[car].activeInHierarchy)
 				{
-					this.Traffic[num].transform.position = new Vector3(x, -0.16f, z);
-					this.Traffic[num].SetActive(true);
+					this.Traffic[car].transform.position = new Vector3(x, -0.16f, z);
+					this.Traffic[car].SetActive(true);
 				}
-				if (num == 6 && !this.Traffic[num].activeInHierarchy)
+				if (car == 6 && !this.Traffic[car].activeInHierarchy)
 				{
-					this.Traffic[num].transform.position = new Vector3(x, -0.16f, z);
-					this.Traffic[num].SetActive(true);
+					this.Traffic[car].transform.position = new Vector3(x, -0.16f, z);
+					this.Traffic[car].SetActive(true);
 				}
-				if (num == 7 && !this.Traffic[num].activeInHierarchy)
+				if (car == 7 && !this.Traffic[car].activeInHierarchy)
 				{
-					this.Traffic[num].transform.position = new Vector3(x, -0.16f, z);
-					this.Traffic[num].SetActive(true);
+					this.Traffic[car].transform.position = new Vector3(x, -0.16f, z);
+					this.Traffic[car].SetActive(true);
 				}
-				if (num == 8 && !this.Traffic[num].activeInHierarchy)
+				if (car == 8 && !this.Traffic[car].activeInHierarchy)
 				{
-					this.Traffic[num].transform.position = new Vector3(x, -0.16f, z);
-					this.Traffic[num].SetActive(true);
+					this.Traffic[car].transform.position = new Vector3(x, -0.16f, z);
+					this.Traffic[car].SetActive(true);
 				}
-				if (num == 9 && !this.Traffic[num].activeInHierarchy)
+				if (car == 9 && !this.Traffic[car].activeInHierarchy)
 				{
-					this.Traffic[num].transform.position = new Vector3(x, -0.16f, z);
-					this.Traffic[num].SetActive(true);
+					this.Traffic[car].transform.position = new Vector3(x, -0.16f, z);
+					this.Traffic[car].SetActive(true);
 				}
 				break;
 			}
-			num = Random.Range(0, 10);
+			car = Random.Range(0, 10);
 		}
 	}
 }
