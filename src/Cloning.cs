@@ -74,19 +74,19 @@ public class Cloning : MonoBehaviour {
 		this.CarZ = this.MoverRef.transform.position.z;
 		for (int i = 1; i <= 5; i++)
 		{
-			this.tempCoin = UnityEngine.Object.Instantiate<GameObject>(this.Coin);
+			this.tempCoin = Instantiate(this.Coin);
 			this.tempCoin.SetActive(false);
 			this.Coins.Add(this.tempCoin);
 		}
 		for (int j = 0; j < 2; j++)
 		{
-			this.tempPowerUp = UnityEngine.Object.Instantiate<GameObject>(this.PowerUps[j]);
+			this.tempPowerUp = Instantiate(this.PowerUps[j]);
 			this.tempPowerUp.SetActive(false);
 			this.PowerUp.Add(this.tempPowerUp);
 		}
 		for (int k = 0; k < 10; k++)
 		{
-			this.tempCar = UnityEngine.Object.Instantiate<GameObject>(this.vehicles[k]);
+			this.tempCar = Instantiate(this.vehicles[k]);
 			this.tempCar.SetActive(false);
 			this.Traffic.Add(this.tempCar);
 		}
@@ -96,27 +96,27 @@ public class Cloning : MonoBehaviour {
 		{
 			if (p == 0)
 			{
-				this.temp = UnityEngine.Object.Instantiate<GameObject>(this.T1);
+				this.temp = Instantiate(this.T1);
 				this.temp.SetActive(true);
 			}
 			else if (p == 1)
 			{
-				this.temp = UnityEngine.Object.Instantiate<GameObject>(this.T2);
+				this.temp = Instantiate(this.T2);
 				this.temp.SetActive(true);
 			}
 			else if (p == 2)
 			{
-				this.temp = UnityEngine.Object.Instantiate<GameObject>(this.T3);
+				this.temp = Instantiate(this.T3);
 				this.temp.SetActive(true);
 			}
 			else if (p == 3)
 			{
-				this.temp = UnityEngine.Object.Instantiate<GameObject>(this.T4);
+				this.temp = Instantiate(this.T4);
 				this.temp.SetActive(true);
 			}
 			else if (p == 4)
 			{
-				this.temp = UnityEngine.Object.Instantiate<GameObject>(this.T5);
+				this.temp = Instantiate(this.T5);
 				this.temp.SetActive(true);
 			}
 			Vector3 vector = default(Vector3);
