@@ -8,7 +8,7 @@ public class CarCollisionScript : MonoBehaviour
 	public  GameObject GameOverPanel;
 	public AudioClip CoinsAudio;
 	public  Text CoinsText;
-	private float totalTimeElapsed;
+	private float totalScore;
 	private float timeInHours;
 	public static float Score=0;
 	public static float dist = 0;
@@ -49,8 +49,8 @@ public class CarCollisionScript : MonoBehaviour
 			if (!CollisionOccurs) 
 			{
 				// Score is speed integrated over time, not elapsed seconds.
-				totalTimeElapsed += Time.deltaTime * Move.Speed;
-				Score=totalTimeElapsed;
+				totalScore += Time.deltaTime * Move.Speed;
+				Score=totalScore;
 				// Seconds are converted to hours so km/h gives km. For example, 60 km/h for 1 s
 				// adds 60/3600 ≈ 0.0167.
 				timeInHours = (Time.smoothDeltaTime / 60) / 60;
