@@ -171,7 +171,7 @@ public class Btn_Controls : MonoBehaviour, IPointerDownHandler, IPointerUpHandle
 					{
 						// When the button is not held, half the remaining tilt is removed each
 						// frame, easing the rider back upright.
-						Player.transform.rotation = Quaternion.Slerp(Player.transform.rotation, Quaternion.Euler(0, 0, 00), 0.5f);
+						Player.transform.rotation = Quaternion.Slerp(Player.transform.rotation, Quaternion.identity, 0.5f);
 
 					}
 				break;
@@ -214,7 +214,7 @@ public class Btn_Controls : MonoBehaviour, IPointerDownHandler, IPointerUpHandle
 					}
 					else
 					{
-						Player.transform.rotation = Quaternion.Slerp(Player.transform.rotation, Quaternion.Euler(0, 0, 00), 0.5f);
+						Player.transform.rotation = Quaternion.Slerp(Player.transform.rotation, Quaternion.identity, 0.5f);
 
 					}
 				break;
