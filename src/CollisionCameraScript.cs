@@ -27,7 +27,7 @@ public class CollisionCameraScript : MonoBehaviour
 
 	private void Start()
 	{
-		this.Score = (this.Coins = 0);
+		this.Score = this.Coins = 0;
 		this.dist = 0f;
 		this.GetComponent<AudioSource>().Play();
 	}

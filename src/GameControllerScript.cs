@@ -58,7 +58,7 @@ public class GameControllerScript : MonoBehaviour
 		this.PausePanel.SetActive(false);
 		this.guiTextCountdown.enabled = true;
 		GameControllerScript.Check_Count_Down = true;
-		base.StartCoroutine(this.CountdownFunction());
+		StartCoroutine(this.CountdownFunction());
 	}
 
 	public void MainMenuBtnFnc()
