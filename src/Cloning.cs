@@ -163,16 +163,16 @@ public class Cloning : MonoBehaviour {
 		// the next one is picked.
 		if (this.Powtimer >= this.PowtimerMax) {
 			this.CoinSpawnPoint = this.platforms[3].transform.FindChild("CoinSpwanPoint");
-			float x2 = this.CoinSpawnPoint.transform.position.x;
-			float z2 = this.CoinSpawnPoint.transform.position.z;
+			float x = this.CoinSpawnPoint.transform.position.x;
+			float z = this.CoinSpawnPoint.transform.position.z;
 			if (this.RandPower == 0)
 			{
-				this.PowerUp[0].transform.position = new Vector3(x2, 1f, z2);
+				this.PowerUp[0].transform.position = new Vector3(x, 1f, z);
 				this.PowerUp[0].SetActive(true);
 			}
 			else if (this.RandPower == 1)
 			{
-				this.PowerUp[1].transform.position = new Vector3(x2, 1f, z2);
+				this.PowerUp[1].transform.position = new Vector3(x, 1f, z);
 				this.PowerUp[1].SetActive(true);
 			}
 			this.Powtimer = 0f;
